@@ -12,6 +12,14 @@ namespace UniRx
     public static class CoroutineAsyncExtensions
     {
         private static readonly nint NativeMethodInfoPtr_GetAwaiter_Public_Static_CoroutineAsyncBridge_Coroutine_0;
+
+        static CoroutineAsyncExtensions()
+        {
+            var nativeClassPtr = IL2CPP.GetIl2CppClass("UniRx.dll", "UniRx", "CoroutineAsyncExtensions");
+            IL2CPP.il2cpp_runtime_class_init(nativeClassPtr);
+            NativeMethodInfoPtr_GetAwaiter_Public_Static_CoroutineAsyncBridge_Coroutine_0 = IL2CPP.GetIl2CppMethodByToken(nativeClassPtr, 100667901);
+        }
+
         [CallerCount(0)]
         [CachedScanResults(RefRangeStart = 0, RefRangeEnd = 0, XrefRangeStart = 529116, XrefRangeEnd = 529119, MetadataInitTokenRva = 0, MetadataInitFlagRva = 0)]
         public unsafe static CoroutineAsyncBridge GetAwaiter(this Coroutine coroutine) {

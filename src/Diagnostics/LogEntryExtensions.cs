@@ -11,6 +11,14 @@ namespace UniRx.Diagnostics
     public static class LogEntryExtensions
     {
         private static readonly nint NativeMethodInfoPtr_LogToUnityDebug_Public_Static_IDisposable_IObservable_1_LogEntry_0;
+
+        static LogEntryExtensions()
+        {
+            var nativeClassPtr = global::Il2CppInterop.Runtime.IL2CPP.GetIl2CppClass("UniRx.dll", "UniRx.Diagnostics", "LogEntryExtensions");
+            global::Il2CppInterop.Runtime.IL2CPP.il2cpp_runtime_class_init(nativeClassPtr);
+            NativeMethodInfoPtr_LogToUnityDebug_Public_Static_IDisposable_IObservable_1_LogEntry_0 = global::Il2CppInterop.Runtime.IL2CPP.GetIl2CppMethodByToken(nativeClassPtr, 100667900);
+        }
+
         [Il2CppInterop.Common.Attributes.CallerCount(0)]
         [Il2CppInterop.Common.Attributes.CachedScanResults(RefRangeStart = 0, RefRangeEnd = 0, XrefRangeStart = 537710, XrefRangeEnd = 537718, MetadataInitTokenRva = 0, MetadataInitFlagRva = 0)]
         public unsafe static global::Il2CppSystem.IDisposable LogToUnityDebug(this global::Il2CppSystem.IObservable<global::UniRx.Diagnostics.LogEntry> source)

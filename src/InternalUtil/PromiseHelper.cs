@@ -24,6 +24,16 @@ namespace UniRx.InternalUtil
         {
         }
 
+        public unsafe static void TrySetResultAll<T>(Il2CppSystem.Collections.Generic.IEnumerable<Il2CppSystem.Threading.Tasks.TaskCompletionSource<T>> source, T result)
+        {
+            IntPtr ret;
+            var __args = stackalloc IntPtr[2];
+            __args[0] = IL2CPP.Il2CppObjectBaseToPtr(source);
+            __args[1] = IL2CPP.Il2CppObjectBaseToPtr((Il2CppInterop.Runtime.InteropTypes.Il2CppObjectBase)(object)result);
+            IL2CPP.il2cpp_runtime_invoke(MethodInfoStoreGeneric_TrySetResultAll_Internal_Static_Void_IEnumerable_1_TaskCompletionSource_1_T_T_0<T>.Pointer, IntPtr.Zero, (void**)__args, out ret);
+            Il2CppException.RaiseExceptionIfNecessary(ret);
+        }
+
         /// <summary>
         /// Holds the native method handle for TrySetResultAll made generic over one T; the static
         /// field is built once per distinct T on first use, so each closed form costs one
