@@ -25,24 +25,23 @@ namespace UniRx
         public unsafe static CoroutineAsyncBridge GetAwaiter(this Coroutine coroutine) {
             // The native method is static with one argument, so the argument array holds just the
             // coroutine's native pointer.
-            var array = stackalloc nint[1]
+            var __args = stackalloc nint[1]
                 {
-                    IL2CPP.Il2CppObjectBaseToPtr((Il2CppInterop.Runtime.InteropTypes.Il2CppObjectBase)(object)
-                        coroutine)
+                    IL2CPP.Il2CppObjectBaseToPtr(coroutine)
                 };
             // The instance argument is zero because the target method is static.
-            var intPtr = IL2CPP.il2cpp_runtime_invoke(
-                CoroutineAsyncExtensions.NativeMethodInfoPtr_GetAwaiter_Public_Static_CoroutineAsyncBridge_Coroutine_0, (IntPtr)0,
-                (void**)array, out IntPtr exc);
+            var returnValue = IL2CPP.il2cpp_runtime_invoke(
+                CoroutineAsyncExtensions.NativeMethodInfoPtr_GetAwaiter_Public_Static_CoroutineAsyncBridge_Coroutine_0, IntPtr.Zero,
+                (void**)__args, out IntPtr exc);
             // Native exceptions would otherwise be lost, so this rethrows any error the runtime
             // reported before the result is used.
             Il2CppException.RaiseExceptionIfNecessary(exc);
             // A zero pointer means the native call returned no object, so no wrapper is built.
-            if (intPtr == 0) {
+            if (returnValue == IntPtr.Zero) {
                 return null;
             }
 
-            return new CoroutineAsyncBridge(intPtr);
+            return new CoroutineAsyncBridge(returnValue);
         }
     }
 }
